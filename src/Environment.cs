@@ -64,12 +64,12 @@ public class Environment : MonoBehaviour {
 
 	void UpdateObstacles() {
 		farCheckTimer += Time.fixedDeltaTime;
-		// Every 10 seconds, rows 1 to 3 are pulled back as a block so their nearest car is at most
-		// 1.5 x showingDistance ahead. Example: with showingDistance 150, a car 260 ahead shifts
-		// the row by 35. Row 0 is skipped.
+		// Every 10 seconds, each of the four rows is pulled back as a block so its nearest car is at
+		// most 1.5 x showingDistance ahead. Example: with showingDistance 150, a car 260 ahead shifts
+		// the row by 35.
 		if(farCheckTimer > 10) {
 			//places cars to nearest
-			for(int i = 1; i < 4; i++) {
+			for(int i = 0; i < 4; i++) {
 				if(obstacles[i].Count > 0) {
 					if(obstacles[i][0].position.z - player.position.z > 1.5f * showingDistance) {
 						float shift = obstacles[i][0].position.z - player.position.z - 1.5f * showingDistance;
