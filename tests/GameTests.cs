@@ -117,6 +117,7 @@ public class GameTests
 			Advertisement.result = result;
 			Assert.Contains("Motorbike <motorbike closed>", Run("click Ok"));
 		}
+		Advertisement.result = ShowResult.Finished;
 		Advertisement.ready = false;
 		Run("click Ok");
 		Assert.Equal(2, Count("ad shown"));
@@ -125,6 +126,7 @@ public class GameTests
 
 		Run("click Close", "click Car");
 		Crash();
+		Run("click Continue");
 		Advertisement.ready = true;
 		Advertisement.result = ShowResult.Skipped;
 		Run("click Continue");
@@ -205,11 +207,12 @@ public class GameTests
 		Assert.True(Shown("CarCabin"));
 		Assert.False(Shown("BikeCabin"));
 		string status = Run("down Accel", "run 100");
-		Assert.Contains("Time \"0:02\"", status);
-		Assert.DoesNotContain("Speed \"0 km/h\"", status);
-		Assert.DoesNotContain("Distance \"0 m\"", status);
-		Assert.NotEqual(120, GameUI.Instance.cabin.rpmIndicator.rotation.eulerAngles.z);
-		Assert.NotEqual(120, GameUI.Instance.cabin.speedIndicator.rotation.eulerAngles.z);
+		Assert.Matches("Distance \"1[0-9] m\" Speed \"[4-6][0-9] km/h\" Time \"0:02\"", status);
+		// The needles turn from 120 (stopped) to -120 (top speed).
+		float revs = Player.GetComponent<PlayerCar>().Revs;
+		Assert.InRange(revs, 0.3f, 0.5f);
+		Assert.Equal(120 - 240 * revs, GameUI.Instance.cabin.rpmIndicator.rotation.eulerAngles.z, 2);
+		Assert.Equal(120 - 240 * revs, GameUI.Instance.cabin.speedIndicator.rotation.eulerAngles.z, 2);
 		Run("click Camera");
 		Assert.False(Shown("CarCabin"));
 		Run("click Camera");
