@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -14,6 +15,8 @@ public static class Program
 {
 	public static void Main()
 	{
+		// Commands and numbers are read and printed the same way whatever the machine's language.
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.Register();
 		Engine.LoadScene("Start");
 		Console.WriteLine(Status());

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<GameObject> dying = new List<GameObject>();
-		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static bool building;
 		internal static string pendingScene;
 
@@ -28,9 +28,8 @@ namespace UnityEngine
 		// A fresh world: every object is gone, DontDestroyOnLoad ones too.
 		public static void Reset()
 		{
-			foreach (GameObject o in objects)
-				o.isDestroyed = true;
-			objects.Clear();
+			foreach (GameObject o in objects.ToArray())
+				Remove(o);
 			dying.Clear();
 			pendingScene = null;
 			Time.timeScale = 1;
@@ -43,10 +42,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject o in objects.ToArray())
 				if (!o.kept)
-				{
-					o.isDestroyed = true;
-					objects.Remove(o);
-				}
+					Remove(o);
 			SceneManager.active = name;
 			building = true;
 			scenes[name]();
@@ -68,10 +64,7 @@ namespace UnityEngine
 			}
 			Send("Update");
 			foreach (GameObject o in dying)
-			{
-				o.isDestroyed = true;
-				objects.Remove(o);
-			}
+				Remove(o);
 			dying.Clear();
 			Input.EndFrame();
 			string name = pendingScene;
@@ -88,6 +81,12 @@ namespace UnityEngine
 				foreach (Component c in o.components.ToArray())
 					if (c is T found && o.activeInHierarchy)
 						yield return found;
+		}
+
+		static void Remove(GameObject o)
+		{
+			o.isDestroyed = true;
+			objects.Remove(o);
 		}
 
 		internal static void Awake(Component c)
