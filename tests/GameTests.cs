@@ -42,8 +42,8 @@ public class GameTests
 
 	static string Scene => SceneManager.GetActiveScene().name;
 	static bool Shown(string name) => GameObject.Find(name) != null;
-	static Vector3 Velocity => Environment.Instance.player.GetComponent<Rigidbody>().velocity;
 	static Transform Player => Environment.Instance.player;
+	static Vector3 Velocity => Player.GetComponent<Rigidbody>().velocity;
 	static float CabinWheel => GameUI.Instance.cabin.wheel.localRotation.eulerAngles.z;
 	int Count(string printed) => output.ToString().Split(printed).Length - 1;
 
