@@ -69,6 +69,7 @@ public class BikeSound : MonoBehaviour
 	{
 		if (bike.Stopped)
 		{
+			stopped = true;
 			if (engineSource.volume > 0.05f)
 			{
 				// Fades toward silence over about half a second. Below 0.05 the volume snaps to 0
@@ -85,8 +86,8 @@ public class BikeSound : MonoBehaviour
 		{
 			if (stopped)
 			{
-				// stopped is only set to true in Start, so the start clip plays once, on the first
-				// moving step after Start.
+				// stopped is set in Start and whenever the bike halts, so the start clip plays on
+				// the first moving step after each stop.
 				stopped = false;
 				engineSource.PlayOneShot(engineStartClips[SavedData.Instance.CurrentVehicle]);
 			}

@@ -278,9 +278,10 @@ public class GameTests
 		Assert.True(engine.pitch > 0.6f);
 		Assert.Contains("bike horn looping", Run("down Signal"));
 		Assert.DoesNotContain("horn", Run("up Signal"));
+		// Braking halts the bike for a step before it reverses: moving off again plays the start clip.
 		Run("up Accel", "down Brake", "run 60", "up Brake");
 		Run("down Accel", "run 100");
-		Assert.Equal(1, Count("bike engine start"));
+		Assert.Equal(2, Count("bike engine start"));
 
 		// Two cars hit at once: the crash sound plays once, until the bike is repaired.
 		Car[] cars = Engine.FindAll<Car>().Take(2).ToArray();
