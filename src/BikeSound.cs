@@ -74,8 +74,7 @@ public class BikeSound : MonoBehaviour
 			{
 				// Fades toward silence over about half a second. Below 0.05 the volume snaps to 0
 				// so the fade actually ends.
-				float num = Mathf.SmoothDamp(engineSource.volume, 0f, ref volumeVelocity, 0.5f, float.PositiveInfinity, Time.fixedDeltaTime);
-				engineSource.volume = num;
+				engineSource.volume = Mathf.SmoothDamp(engineSource.volume, 0f, ref volumeVelocity, 0.5f, float.PositiveInfinity, Time.fixedDeltaTime);
 			}
 			else
 			{
@@ -93,8 +92,7 @@ public class BikeSound : MonoBehaviour
 			}
 			if (engineSource.volume < 0.95f)
 			{
-				float num2 = Mathf.SmoothDamp(engineSource.volume, 1f, ref volumeVelocity, 0.5f, float.PositiveInfinity, Time.fixedDeltaTime);
-				engineSource.volume = num2;
+				engineSource.volume = Mathf.SmoothDamp(engineSource.volume, 1f, ref volumeVelocity, 0.5f, float.PositiveInfinity, Time.fixedDeltaTime);
 			}
 			else
 			{
