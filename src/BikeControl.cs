@@ -45,8 +45,6 @@ public class BikeControl : MonoBehaviour {
     }
 
     void FixedUpdate() {
-		float steering = Input.GetAxis("Horizontal");
-		float accelerate = Input.GetAxis("Vertical");
 		// Any mode other than Buttons is treated as tilt, so a saved Wheel choice steers the bike
 		// by tilting.
 		if(steerControl == SteerControl.Buttons) {
@@ -55,8 +53,8 @@ public class BikeControl : MonoBehaviour {
 	    else {
 	    	// Same squared-tilt curve as the car, but with gain 8, so full lock comes at |x| of
 	    	// about 0.35.
-	    	float steering2 = Mathf.Clamp(Input.acceleration.x * Input.acceleration.x * 8 * Mathf.Sign(Input.acceleration.x), -1, 1);
-	    	bike.Move(steering2, accel, brake);
+	    	float steering = Mathf.Clamp(Input.acceleration.x * Input.acceleration.x * 8 * Mathf.Sign(Input.acceleration.x), -1, 1);
+	    	bike.Move(steering, accel, brake);
 	    }
     }
 

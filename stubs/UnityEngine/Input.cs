@@ -34,9 +34,6 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) => touches[index];
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 
-		// There is no keyboard, so no axis is ever pressed.
-		public static float GetAxis(string axisName) => 0;
-
 		// The host: a key goes down for the next frame only.
 		public static void PressKey(KeyCode key) => keysDown.Add(key);
 
